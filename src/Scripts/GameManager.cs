@@ -77,7 +77,7 @@ public class GameManager : MonoBehaviour {
     }
     public void ShowRank()
     {
-
+        Social.ShowLeaderboardUI();
     }
     public void ResetGame()
     {
@@ -108,6 +108,7 @@ public class GameManager : MonoBehaviour {
             {
                 PlayerPrefs.SetInt("HighScore", score);
             }
+            Social.ReportScore(score, "HighScore", success => Debug.Log("ReportScore " + success));
             UIManager.GetComponent<UIManager>().GameOverPanelShow();
         }
     }

@@ -44,7 +44,7 @@ public class SpawnTree : MonoBehaviour {
             moneta++;
             if (moneta == 6)
             {
-                treeClone.GetComponent<Tree1>().DodajMonete();
+                col.GetComponent<Tree1>().DodajMonete();
                 moneta = 0;
             } 
         }

@@ -236,8 +236,7 @@ namespace UnityEngine
 
         static void Remove(GameObject go)
         {
-            go.transform.SetParent(null);
-            foreach (var child in go.transform.children.ToList())
+            foreach (var child in go.transform.children)
                 Remove(child.gameObject);
             objects.Remove(go);
             timers.RemoveAll(t => t.target.gameObject == go);

@@ -14,15 +14,14 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) => (object)o != null;
 
-        public static T Instantiate<T>(T original) where T : Object =>
-            (T)(Object)Copy((GameObject)(Object)original);
+        public static GameObject Instantiate(GameObject original) => Copy(original);
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            var copy = Copy((GameObject)(Object)original);
+            var copy = Copy(original);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return (T)(Object)copy;
+            return copy;
         }
 
         public static void Destroy(Object obj) => PlayerLoop.destroyed.Add((GameObject)obj);

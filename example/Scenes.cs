@@ -92,7 +92,8 @@ GamePanel Animator
 -SecurityPanel
 HidingPanel Animator";
 
-    // The fields whose object stands under another name.
+    // The fields whose object stands under another name: the bird's hit Particle is the Feathers prefab, whose sprite
+    // follows the selected bird. (The broken branches keep the tag Galaz: a bird that meets one costs no life.)
     static readonly Dictionary<string, string> Named = new Dictionary<string, string>
     {
         ["gm"] = "GameManager", ["UI"] = "UIManager", ["TimeCount"] = "TimeCounter",
@@ -129,7 +130,7 @@ HidingPanel Animator";
             var depth = line.Length - line.TrimStart().Length;
             var words = line.Trim().Split(' ');
             var go = new GameObject(words[0].TrimStart('-', '*'));
-            go.AddComponent<BoxCollider2D>();
+            go.AddComponent<BoxCollider2D>(); // so that any object can be met by a contact
             foreach (var word in words.Skip(1).Where(w => w[0] == '#'))
                 go.tag = word.Substring(1);
             foreach (var word in words.Skip(1).Where(w => w[0] != '#' && !w.Contains('=')))

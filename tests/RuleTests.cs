@@ -20,6 +20,7 @@ public class RuleTests : Game
         }
         Assert.Equal(660, RaiseFrom(600));
         Assert.Equal(900, RaiseFrom(840));
+        Assert.Equal(890, RaiseFrom(850));
         Assert.Equal(910, RaiseFrom(870));
         Assert.Equal(940, RaiseFrom(900));
         Assert.Equal(1400, RaiseFrom(1380));

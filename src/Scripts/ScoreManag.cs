@@ -67,7 +67,7 @@ public class ScoreManag : MonoBehaviour {
         }
         else
         {
-            if(SpawnTree.GetComponent<SpawnTree>().speed + 40f >= 900f && SpawnTree.GetComponent<SpawnTree>().speed + 40f <= 1400f)
+            if(SpawnTree.GetComponent<SpawnTree>().speed + 60f > 900f && SpawnTree.GetComponent<SpawnTree>().speed + 40f <= 1400f)
             {
                 SpawnTree.GetComponent<SpawnTree>().speed += 40f;
                 Debug.Log("TreeSpeedRaise" + SpawnTree.GetComponent<SpawnTree>().speed + "    " + score + "    " + scoreChecker);

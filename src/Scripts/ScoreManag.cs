@@ -7,7 +7,7 @@ public class ScoreManag : MonoBehaviour {
     private int scoreCoins;
     private bool gameOver;
     private int scoreChecker = 2;
-    private int x = 10;
+    private int scoreCheckerStep = 10;
 
 	// Use this for initialization
 	void Start () {
@@ -26,8 +26,8 @@ public class ScoreManag : MonoBehaviour {
             score++;
             if(scoreChecker < score)
             {
-                scoreChecker += x;
-                x+=12;
+                scoreChecker += scoreCheckerStep;
+                scoreCheckerStep+=12;
                 if(SpawnTree.GetComponent<SpawnTree>().speed < 1400)
                 {
                     SpeedRaise();

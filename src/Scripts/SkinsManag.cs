@@ -143,12 +143,12 @@ public class SkinsManag : MonoBehaviour {
     }
     void Purchase(int index)
     {
-        int temp = PlayerPrefs.GetInt("Coins");
-        if(temp - Cennik() >= 0)
+        int coins = PlayerPrefs.GetInt("Coins");
+        if(coins - Cennik() >= 0)
         {
-            temp -= Cennik();
+            coins -= Cennik();
             PlayerPrefs.SetInt("Bird" + index, 1);
-            PlayerPrefs.SetInt("Coins", temp);
+            PlayerPrefs.SetInt("Coins", coins);
             Switch();
         }
         else

@@ -274,16 +274,16 @@ public class UIManager : MonoBehaviour {
     {
         VoiceManager.GetComponent<VoiceManag>().PlaySwitch();
     }
-    public void VoiceButtonSkin(bool x)
+    public void VoiceButtonSkin(bool voiceOn)
     {
-        if(!x)
+        if(!voiceOn)
         {
             voiceButton.GetComponent<Image>().sprite = voiceOFF;
             voiceButton2.GetComponent<Image>().sprite = voiceOFF;
 
 
         }
-        else if(x)
+        else if(voiceOn)
         {
             voiceButton.GetComponent<Image>().sprite = voiceON;
             voiceButton2.GetComponent<Image>().sprite = voiceON;

@@ -27,7 +27,7 @@ public class ptakBehaviour : MonoBehaviour {
 
 
     bool clicked = true;
-    private Quaternion qua;
+    private Quaternion startRotation;
     private bool started, side, gameOver;
     private bool GalazCollision;
 	// Use this for initialization
@@ -52,7 +52,7 @@ public class ptakBehaviour : MonoBehaviour {
     {
         rb = GetComponent<Rigidbody2D>();
         rb.velocity = new Vector2(0, SpawnTree.GetComponent<SpawnTree>().speed * Time.fixedDeltaTime);
-        qua = gameObject.transform.rotation;
+        startRotation = gameObject.transform.rotation;
 
         InvokeRepeating("CloseEye", 2f, 3f);
 
@@ -92,7 +92,7 @@ public class ptakBehaviour : MonoBehaviour {
         if(gm.ReturnGameOver() < gm.ReturnLives())
         {
             side = true;
-            gameObject.transform.rotation = qua;
+            gameObject.transform.rotation = startRotation;
             TopStopper.SetActive(false);
             rb.gravityScale = 41f;
             rb.velocity = Vector2.zero;

@@ -75,25 +75,25 @@ public class Tree1 : MonoBehaviour {
 
     public int ulamanaGalaz()
     {
-        if (galazLewa==galazLewa.activeSelf)
+        if (galazLewa.activeSelf)
         {
             galazLewa.SetActive(false);
             zlamanaGalazLewa.SetActive(true);
             return 1;
         }
-        else if (galazPrawa == galazPrawa.activeSelf)
+        else if (galazPrawa.activeSelf)
         {
             galazPrawa.SetActive(false);
             zlamanaGalazPrawa.SetActive(true);
             return 1;
         }
-        else if (uszkGalazLewa == uszkGalazLewa.activeSelf)
+        else if (uszkGalazLewa.activeSelf)
         {
             uszkGalazLewa.SetActive(false);
             zlamanaGalazLewa.SetActive(true);
             return 2;
         }
-        else if (uszkGalazPrawa == uszkGalazPrawa.activeSelf)
+        else if (uszkGalazPrawa.activeSelf)
         {
             uszkGalazPrawa.SetActive(false);
             zlamanaGalazPrawa.SetActive(true);
@@ -134,7 +134,7 @@ public class Tree1 : MonoBehaviour {
 
     public void DodajPeanut()
     {
-        int k = UnityEngine.Random.Range(1, 100);
+        int k = Random.Range(1, 100);
         if(k==1 && !monetaPrawa.activeSelf && !monetaLewa.activeSelf)
         {
             Peanut.SetActive(true);

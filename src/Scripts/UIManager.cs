@@ -70,7 +70,7 @@ public class UIManager : MonoBehaviour {
             playSwitch();
             if (AdvEgg.activeSelf)
             {
-                gm.GetComponent<GameManager>().ResetGame();
+                gm.ResetGame();
             }
             else if (SkinsChanger.activeSelf)
             {
@@ -78,7 +78,7 @@ public class UIManager : MonoBehaviour {
             }
             else if (GameOverEgg.activeSelf)
             {
-                gm.GetComponent<GameManager>().ResetGame();
+                gm.ResetGame();
             }
             else if (GamePausePanel.activeSelf)
             {

@@ -9,7 +9,6 @@ public class TimeCounter : MonoBehaviour {
     public GameObject SecurityPanel;
 
     int timer = 0;
-    float pomocnicza;
     bool counting;
 
     // Use this for initialization
@@ -32,7 +31,7 @@ public class TimeCounter : MonoBehaviour {
                 counting = false;
                 Time.timeScale = 1;
                 GamePanel.SetActive(true);
-                timer = (230);
+                timer = 230;
                 gameObject.SetActive(false);
                 SecurityPanel.SetActive(true);
             }

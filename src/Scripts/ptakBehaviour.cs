@@ -71,7 +71,6 @@ public class ptakBehaviour : MonoBehaviour {
     {
         CancelInvoke("CloseEye");
         gameObject.GetComponent<Animator>().Play("WingsUp");
-        gameObject.GetComponent<Animator>().Play("WingsUp");
         VoiceManager.GetComponent<VoiceManag>().PlayWing();
         Debug.Log(GalazCollision);
         if (!side && !clicked)

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class MobileUtilsScript : MonoBehaviour
 {
-    int FramesPerSec;
     string fps;
     private float frequency = 1.0f; // Update frequency in seconds
 

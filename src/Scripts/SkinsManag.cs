@@ -143,12 +143,12 @@ public class SkinsManag : MonoBehaviour {
     }
     void Purchase(int index)
     {
-        int coins = PlayerPrefs.GetInt("Coins");
-        if(coins - Cennik() >= 0)
+        int temp = PlayerPrefs.GetInt("Coins");
+        if(temp - Cennik() >= 0)
         {
-            coins -= Cennik();
+            temp -= Cennik();
             PlayerPrefs.SetInt("Bird" + index, 1);
-            PlayerPrefs.SetInt("Coins", coins);
+            PlayerPrefs.SetInt("Coins", temp);
             Switch();
         }
         else
